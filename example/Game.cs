@@ -49,7 +49,7 @@ public static class Game
 		{
 			for (int i = 0; i < 50; i++) MonoBehaviour.Frame();
 			WriteLine($"{second}s: score {player._Point.text}, rocket z {player.transform.position.z:F1}, speed {player.mSpeed:F1}, sections z "
-				+ string.Join(" ", GameObject.scene.FindAll(g => g.GetComponent<ManagerTrap>() != null).ConvertAll(g => g.transform.position.z)));
+				+ string.Join(" ", GameObject.scene.FindAll(g => g.name == "Pack").ConvertAll(g => g.transform.position.z)));
 		}
 		WriteLine("The rocket hits a trap");
 		player.SendMessage("OnTriggerEnter", new Collider());
