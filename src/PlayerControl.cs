@@ -24,7 +24,6 @@ public class PlayerControl : MonoBehaviour {
 	void Start () {
 		_Audio = GetComponent<AudioSource>();
 		isDie = false;
-		_CountTime = Time.time;
 	}
 
 	public void startRocket()
@@ -32,6 +31,7 @@ public class PlayerControl : MonoBehaviour {
 		_Audio.loop = true;
 		_Audio.volume = 0;
 		_Audio.Play();
+		_CountTime = Time.time;
 		_IsStop = false;
 	}
 	

@@ -36,6 +36,7 @@ public class GameTests
 		player.mObjectDirect.forward = new Vector3(0.6f, 0, 0.8f);
 		player.LimitSpeed = 5;
 		player.startRocket();
+		startTime = Time.time;
 		Run(1);
 		Assert.Equal(4.5f, player.mSpeed, 3);
 		Assert.Equal(0.75f, player.transform.position.x / player.transform.position.z, 3);
