@@ -93,10 +93,12 @@ namespace UnityEngine
 		public Vector3 forward = new(0, 0, 1);
 		public Vector3 up = new(0, 1, 0);
 
+		Vector3 parentPosition => parentTransform?.position ?? Vector3.zero;
+
 		public Vector3 position
 		{
-			get => localPosition + (parentTransform?.position ?? Vector3.zero);
-			set => localPosition = value + (parentTransform?.position ?? Vector3.zero) * -1;
+			get => localPosition + parentPosition;
+			set => localPosition = value + parentPosition * -1;
 		}
 
 		public Transform parent
