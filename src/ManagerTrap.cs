@@ -26,8 +26,7 @@ public class ManagerTrap : MonoBehaviour {
 		// Range is 0 to 3 inclusive, so listTypeTrap and listTrap each need at least four entries
 		// with matching indices.
 		int itemIndex = Random.Range(0, 4);
-		var item2 = listTypeTrap[itemIndex];
-		switch(item2) {
+		switch(listTypeTrap[itemIndex]) {
 			case TypeTrap.TRAP_BOOM:
 				tempTrap =  Instantiate(listTrap[itemIndex], Vector3.zero, Quaternion.identity) as GameObject;
 				tempTrap.transform.parent = this.transform;
