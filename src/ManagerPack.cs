@@ -37,13 +37,13 @@ public class ManagerPack : MonoBehaviour {
 		if(transform.position.z>mObjectFlag.position.z && Time.time-timeCreate>1) {
 			
 			Transform temp = packDestroy;
-			ManagerTrap[] pack;
+			ManagerTrap[] traps;
 			
 			packDestroy.position = new Vector3(0, positionY, distance);
-			pack = packDestroy.GetComponents<ManagerTrap>();
+			traps = packDestroy.GetComponents<ManagerTrap>();
 			
-			for(int i=0; i<pack.Length; i++) {
-				pack[i].doRandom();
+			for(int i=0; i<traps.Length; i++) {
+				traps[i].doRandom();
 			}		
 			
 			// Swap roles: the section just passed becomes the next one to recycle, and the moved
